@@ -97,7 +97,7 @@ public class Drive : MonoBehaviour {
             // Menu.state is set before the Menu scene loads. Here 4 marks a win, 3 a loss, and 2
             // leaving by back or Escape.
             Menu.state = 4;
-			if (level == 5 && PlayerPrefs.GetInt("Level6",0) == 0)
+			if (level == 5 && PlayerPrefs.GetInt("level6",0) == 0)
 			{
 		    GiftizBinding.missionComplete ();
 			}
@@ -532,7 +532,7 @@ static public class Levels {
         case 1:
             return LEVEL1;
         case 2:
-            return LEVEL1;
+            return LEVEL2;
         default:
             return LEVEL1;
         }

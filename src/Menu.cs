@@ -1,7 +1,7 @@
 using UnityEngine;
-using com.beltelor.TLPLib.Functional;
-using com.beltelor.TLPGame;
-using com.beltelor.TLPLib.Func;
+using com.tinylabproductions.TLPLib.Functional;
+using com.tinylabproductions.TLPGame;
+using TLPGame = com.tinylabproductions.TLPGame;
 
 public class Menu : MonoBehaviour {
 
