@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine {
     public class Object {
         internal bool destroyed;
-        public virtual string name { get; set; }
+        public string name;
 
         public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
@@ -58,7 +58,6 @@ namespace UnityEngine {
 
     public class Component : Object {
         public GameObject gameObject { get; internal set; }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
