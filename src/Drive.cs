@@ -533,6 +533,26 @@ static public class Levels {
             return LEVEL1;
         case 2:
             return LEVEL2;
+        case 3:
+            return LEVEL3;
+        case 4:
+            return LEVEL4;
+        case 5:
+            return LEVEL5;
+        case 6:
+            return LEVEL6;
+        case 7:
+            return LEVEL7;
+        case 8:
+            return LEVEL8;
+        case 9:
+            return LEVEL9;
+        case 10:
+            return LEVEL10;
+        case 11:
+            return LEVEL11;
+        case 12:
+            return LEVEL12;
         default:
             return LEVEL1;
         }

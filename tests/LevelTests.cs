@@ -147,7 +147,8 @@ public class LevelTests : GameTest {
     public void levelTables() {
         Assert.Equal(44.93, Levels.getLevel(2)[0, 1]);
         Assert.Equal(38.92, Levels.getLevel(1)[0, 1]);
-        Assert.Same(Levels.getLevel(1), Levels.getLevel(9));
+        Assert.Equal(34.53, Levels.getLevel(9)[0, 1]);
+        Assert.Equal(37.14, Levels.getLevel(12)[0, 1]);
         Assert.Equal(3, Levels.TEMP_COINS.GetLength(1));
         Assert.Equal(3, Levels.TEMP_TREES.GetLength(1));
     }
