@@ -94,9 +94,8 @@ public class Drive : MonoBehaviour {
             Destroy(other.gameObject);
         }
         if (other.CompareTag("finish")) {
-            // Menu.state is set before the Menu scene loads. Here 4 marks a win, 3 a loss, and 2
-            // leaving by back or Escape.
-            Menu.state = 4;
+            // Menu.state is set before the Menu scene loads, so the menu opens on the win screen.
+            Menu.state = Menu.STATE_WIN;
 			if (level == 5 && PlayerPrefs.GetInt("level6",0) == 0)
 			{
 		    GiftizBinding.missionComplete ();
@@ -117,7 +116,7 @@ public class Drive : MonoBehaviour {
         useGUILayout = false;
 
 		if (GUI.Button(new Rect(Screen.width * 0.05f, Screen.height * 0.05f, Screen.height * 0.15f, Screen.height * 0.15f), backTexture, GUIStyle.none)) {
-			Menu.state = 2;
+			Menu.state = Menu.STATE_LEVEL;
 			Application.LoadLevel("Menu");
 		}
         // This is drawn as an image only. Acceleration is read in goForward.
@@ -135,7 +134,7 @@ public class Drive : MonoBehaviour {
 
     void Update() {
         if (TLPGame.ESCPressed) {
-            Menu.state = 2;
+            Menu.state = Menu.STATE_LEVEL;
             Application.LoadLevel("Menu");
         }
 
@@ -195,7 +194,7 @@ public class Drive : MonoBehaviour {
         // still moving while inverted can still land on its wheels.
         if (transform.localEulerAngles.z >= 90 && transform.localEulerAngles.z <= 270 && Mathf.Abs(speed) < 1) {
             // Lose
-            Menu.state = 3;
+            Menu.state = Menu.STATE_LOSE;
             TLPGame.instance.analytics.Event(
                 "Level", "Lost", "Level nr. " + level,
                 level
@@ -216,7 +215,7 @@ public class Drive : MonoBehaviour {
         // Falling below y = -12 counts as a loss.
         if (transform.position.y < -12) {
             // Lose
-            Menu.state = 3;
+            Menu.state = Menu.STATE_LOSE;
             TLPGame.instance.analytics.Event(
                 "Level", "Lost", "Level nr. " + level,
                 level
