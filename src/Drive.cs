@@ -111,8 +111,8 @@ public class Drive : MonoBehaviour {
     void OnGUI() {
         TLPGame.OnGUI();
 
-        // -1 keeps the screen from sleeping while driving. It is set again on every GUI pass.
-        Screen.sleepTimeout = -1;
+        // This keeps the screen from sleeping while driving. It is set again on every GUI pass.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         useGUILayout = false;
 
 		if (GUI.Button(new Rect(Screen.width * 0.05f, Screen.height * 0.05f, Screen.height * 0.15f, Screen.height * 0.15f), backTexture, GUIStyle.none)) {
