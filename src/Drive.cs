@@ -225,9 +225,9 @@ public class Drive : MonoBehaviour {
 
         // A jolt is a change in speed magnitude of more than 8 between two frames. Each jolt
         // resets the shake timer to 0.5 seconds rather than adding to it.
-        var delta = Mathf.Abs(oldMagnitutde - transform.rigidbody.velocity.magnitude);
+        var delta = Mathf.Abs(oldMagnitude - transform.rigidbody.velocity.magnitude);
         if (delta > 8f) shakeScreen();
-        oldMagnitutde = transform.rigidbody.velocity.magnitude;
+        oldMagnitude = transform.rigidbody.velocity.magnitude;
         if (shakeCooldown > 0) {
             shakeCooldown -= Time.deltaTime;
             // The jitter is up to ±0.15 on each axis. The y position is rebuilt from originY each
@@ -244,7 +244,7 @@ public class Drive : MonoBehaviour {
     /// <summary>
     /// Starting at 0 means the first frame compares against the car's initial speed.
     /// </summary>
-    float oldMagnitutde = 0f;
+    float oldMagnitude = 0f;
     float shakeCooldown = 0f;
 
     private void shakeScreen() {
