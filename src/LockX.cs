@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using UnityEngine;
-
 
 /// <summary>
 /// Spawns a car and keeps this object at its starting x offset from it.
